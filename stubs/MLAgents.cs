@@ -1,5 +1,4 @@
 // Stand-in for the ML-Agents package: only what the scripts and the example call.
-using System.Collections.Generic;
 using UnityEngine;
 using Unity.MLAgents.Actuators;
 using Unity.MLAgents.Sensors;
@@ -8,13 +7,11 @@ namespace Unity.MLAgents
 {
     public class Agent : MonoBehaviour
     {
-        private float reward;
-
+        float reward;
         public virtual void OnEpisodeBegin() { }
         public virtual void CollectObservations(VectorSensor sensor) { }
         public virtual void OnActionReceived(ActionBuffers actionBuffers) { }
         public virtual void Heuristic(in ActionBuffers actionsOut) { }
-
         public void SetReward(float stepReward) => reward += stepReward;
         public float GetCumulativeReward() => reward;
 
@@ -31,7 +28,7 @@ namespace Unity.MLAgents.Sensors
     public class VectorSensor
     {
         public readonly List<float> observations = new();
-        public void AddObservation(Vector3 observation) => observations.AddRange(new[] { observation.x, observation.y, observation.z });
+        public void AddObservation(Vector3 observation) => observations.AddRange([observation.x, observation.y, observation.z]);
     }
 }
 

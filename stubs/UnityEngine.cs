@@ -1,7 +1,4 @@
-// Stand-in for the Unity engine: only what the scripts and the example call; no renderer.
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// Stand-in for the Unity engine: only what the scripts and the example call.
 using System.Reflection;
 
 namespace UnityEngine;
@@ -22,7 +19,6 @@ public record struct Color(float r, float g, float b)
 public class Transform
 {
     public Vector3 position, forward = new(0, 0, 1);
-    // Nothing has a parent here.
     public Vector3 localPosition { get => position; set => position = value; }
 }
 
@@ -30,28 +26,17 @@ public class GameObject
 {
     public string tag;
     public Transform transform = new();
-    private readonly List<Component> components = new();
+    readonly List<Component> components = new();
 
     public T AddComponent<T>() where T : Component, new()
     {
-        var component = new T { gameObject = this };
-        components.Add(component);
-        if (component is SphereCollider collider)
-        {
-            Physics.colliders.Add(collider);
-        }
-        return component;
+        components.Add(new T { gameObject = this });
+        return (T)components[^1];
     }
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    public void SendMessage(string methodName)
-    {
-        foreach (var component in components)
-        {
-            component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
-        }
-    }
+    public void SendMessage(string methodName) => components.ForEach(component => component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null));
 }
 
 public class Component
@@ -76,27 +61,25 @@ public class Renderer : Component { public Material material = new(); }
 
 public class Collider : Component { }
 
-public class SphereCollider : Collider { public float radius = 0.5f; }
+public class SphereCollider : Collider
+{
+    public float radius = 0.5f;
+    public SphereCollider() => Physics.colliders.Add(this);
+}
 
 public class Collision { }
 
 public struct RaycastHit { public Collider collider; }
 
-public struct Ray
+public struct Ray(Vector3 origin, Vector3 direction)
 {
-    public Vector3 origin, direction;
-    public Ray(Vector3 origin, Vector3 direction)
-    {
-        this.origin = origin;
-        this.direction = direction * (1 / MathF.Sqrt(Vector3.Dot(direction, direction)));
-    }
+    public Vector3 origin = origin, direction = direction * (1 / MathF.Sqrt(Vector3.Dot(direction, direction)));
 }
 
 public static class Physics
 {
     internal static readonly List<SphereCollider> colliders = new();
 
-    // Finds the nearest collider that the ray enters within maxDistance.
     public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
     {
         hit = default;
@@ -119,8 +102,8 @@ public static class Random
 {
     public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
 
-    // Up to but not including max; with min above max, from max + 1 up to min.
-    public static int Range(int min, int max) => min <= max ? System.Random.Shared.Next(min, max) : System.Random.Shared.Next(max + 1, min + 1);
+    // max is left out; with min above max, the range runs from max + 1 to min.
+    public static int Range(int min, int max) => System.Random.Shared.Next(Math.Min(min, max + 1), Math.Max(min + 1, max));
 }
 
 public static class Debug
@@ -135,7 +118,4 @@ public static class Input
     public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
 }
 
-public static class Mathf
-{
-    public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
-}
+public static class Mathf { public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max); }
