@@ -102,8 +102,8 @@ public static class Random
 {
     public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
 
-    // max is left out; with min above max, the range runs from max + 1 to min.
-    public static int Range(int min, int max) => System.Random.Shared.Next(Math.Min(min, max + 1), Math.Max(min + 1, max));
+    // max is left out, whichever way round the bounds come.
+    public static int Range(int min, int max) => min <= max ? System.Random.Shared.Next(min, max) : System.Random.Shared.Next(max + 1, min + 1);
 }
 
 public static class Debug
