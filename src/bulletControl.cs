@@ -10,7 +10,7 @@ public class bulletControl : MonoBehaviour
     {
         // The push is applied once at spawn as a single force along the object's forward axis,
         // scaled only by bulletForceMultiplier.
-        GetComponent<Rigidbody>().AddForce(transform.forward * 1 * bulletForceMultiplier);
+        GetComponent<Rigidbody>().AddForce(transform.forward * bulletForceMultiplier);
     }
 
     // Update is called once per frame
