@@ -29,7 +29,7 @@ public class player : Agent
     {
         rBody = GetComponent<Rigidbody>();
         resetNeed = true;
-        creatRandomPosition();
+        createRandomPosition();
         createColorList();
         Debug.Log("START");
     }
@@ -138,7 +138,7 @@ public class player : Agent
         continuousActions[1] = Input.GetAxis("Vertical");
     }
 
-    void creatRandomPosition()
+    void createRandomPosition()
     {
         for (int i = 0; i < numOfTargetPosition; i++)
         {
